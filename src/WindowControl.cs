@@ -9,11 +9,7 @@ using uFdiUIP.Core.Log;
 using uFdiUIP.Core.Device;
 using uFdiUIP.Core.Util;
 using uFdiUIP.Core.Data;
-using uFdiUIP.Core.Threading;
-using uFdiUIP.Core.Communication;
 using uFdiUIP.Core.Common;
-using uFdiUIP.Core.Authorization;
-using uFdiUIP.DataTypes.EventArguments;
 
 
 namespace LMTxxx_WaveformUIP.Control
