@@ -273,9 +273,7 @@ namespace LMTxxx_WaveformUIP.Control
             set
             {
                 _recWfDataCollection = value;
-                // The event name differs from the property name RecordedWFCollection, so bindings
-                // on RecordedWFCollection are not notified by this setter.
-                OnPropertyChanged("RecordedWFDataCollection");
+                OnPropertyChanged("RecordedWFCollection");
             }
         }
      
@@ -382,7 +380,7 @@ namespace LMTxxx_WaveformUIP.Control
                 {
                     continue;
                 }
-                // Local culture format; the CSV writer replaces this time with its own.
+                // Local culture format; the CSV writer writes this time as it is.
                 string currenttime = System.DateTime.Now.ToString();
                 
                 recordWfData.DateTime = currenttime;
@@ -412,10 +410,9 @@ namespace LMTxxx_WaveformUIP.Control
                 {
                     foreach (var singleSet in signalData.RecWfDatas)
                     {
-                        // Uses the write time, not the recorded time, and the local culture
-                        // format. A culture whose date text contains a comma would shift every
-                        // later field in the row.
-                        var dateTime = DateTime.Now.ToString();
+                        // The recorded time, in the local culture format. A culture whose date
+                        // text contains a comma would shift every later field in the row.
+                        var dateTime = singleSet.DateTime;
                         var lineData = singleSet.RecordedLineData.ToString(CultureInfo.InvariantCulture);
                         var waveformOffset = singleSet.RecordedWaveformOffset.ToString(CultureInfo.InvariantCulture);
                         var Blanking = singleSet.Blanking.ToString(CultureInfo.InvariantCulture);
@@ -487,10 +484,9 @@ namespace LMTxxx_WaveformUIP.Control
                     if (!string.IsNullOrWhiteSpace(readingLine))
                     {
                         var firstLinewords = readingLine.Split(',');
-                        // Reads 7-field groups starting at fields 0, 7, ... 735, which is 106
-                        // groups per line. Blanking, threshold and zero take the values of the
-                        // last group read.
-                        for (int i = 0; i < 740; i = i + 7)
+                        // Reads the 110 7-field groups of the line. Blanking, threshold and
+                        // zero take the values of the last group read.
+                        for (int i = 0; i < 770; i = i + 7)
                         {
                             WaveformLineData waveformLineData = new WaveformLineData();
                             recordWFLineNumber = Convert.ToInt32(firstLinewords[i + 1]);
@@ -541,7 +537,7 @@ namespace LMTxxx_WaveformUIP.Control
                     if (!string.IsNullOrWhiteSpace(readingLine))
                     {
                         var firstLinewords = readingLine.Split(',');
-                        for (int i = 0; i < 740; i = i + 7)
+                        for (int i = 0; i < 770; i = i + 7)
                         {
                             WaveformLineData waveformLineData = new WaveformLineData();
                             recordWFLineNumber = Convert.ToInt32(firstLinewords[i + 1]);
@@ -578,7 +574,7 @@ namespace LMTxxx_WaveformUIP.Control
                     if (!string.IsNullOrWhiteSpace(readingLine))
                     {
                         var firstLinewords = readingLine.Split(',');
-                        for (int i = 0; i < 740; i = i + 7)
+                        for (int i = 0; i < 770; i = i + 7)
                         {
                             WaveformLineData waveformLineData = new WaveformLineData();
                             recordWFLineNumber = Convert.ToInt32(firstLinewords[i + 1]);
