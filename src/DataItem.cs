@@ -427,9 +427,6 @@ namespace LMTxxx_WaveformUIP.Control
 
             if (0 != valueCompare.Comapre(_DeviceValue, value))
             {
-                OnDeviceValueChanged(this, new DataItemEventArgs(this));    
-
-
                 if (!String.IsNullOrEmpty(_Definition.DisplayFormat))
                 {
                     DeviceValue = _Device.GetFormattedText(
@@ -450,6 +447,8 @@ namespace LMTxxx_WaveformUIP.Control
                 {
                     DeviceValue = value;
                 }
+
+                OnDeviceValueChanged(this, new DataItemEventArgs(this));
             }
             OnReadCompleted(this, new DataItemEventArgs(this));          
         }

@@ -442,28 +442,34 @@ namespace LMTxxx_WaveformUIP.Control
             var readfileName = filename;
              try
             {
+                if (null != recordToPlayReader)
+                {
+                    recordToPlayReader.Dispose();
+                }
                 recordToPlayReader = new StreamReader(File.OpenRead(readfileName));
                 RecordCountforLabelNumber(filename);
             }
-            catch
+            catch (Exception ex)
             {
-                _Log.Error("File is opened by another process");
+                _Log.Error("WaveformUtility :: PlayRecorededWaveform : " + ex.Message);
             }
 
         }
 
         private void RecordCountforLabelNumber(string file)
         {
-            StreamReader reader = new StreamReader(File.OpenRead(file));
-            while (!reader.EndOfStream)
+            using (StreamReader reader = new StreamReader(File.OpenRead(file)))
             {
-                var readingLine = reader.ReadLine();
-
-                if (!string.IsNullOrWhiteSpace(readingLine))
+                while (!reader.EndOfStream)
                 {
-                    var firstLinewords = readingLine.Split(',');
-                    recordedWFFrameCount = Convert.ToInt32(firstLinewords[1]);
+                    var readingLine = reader.ReadLine();
 
+                    if (!string.IsNullOrWhiteSpace(readingLine))
+                    {
+                        var firstLinewords = readingLine.Split(',');
+                        recordedWFFrameCount = Convert.ToInt32(firstLinewords[1]);
+
+                    }
                 }
             }
         }
@@ -524,6 +530,10 @@ namespace LMTxxx_WaveformUIP.Control
         {
             int arrayNo = 0;
             WaveformListData.Clear();
+            if (null != recordToPlayReader)
+            {
+                recordToPlayReader.Dispose();
+            }
             recordToPlayReader = new StreamReader(File.OpenRead(RecordFilename));
 
             while (!recordToPlayReader.EndOfStream)
@@ -561,6 +571,10 @@ namespace LMTxxx_WaveformUIP.Control
         {
             int arrayNo = 0;
             WaveformListData.Clear();
+            if (null != recordToPlayReader)
+            {
+                recordToPlayReader.Dispose();
+            }
             recordToPlayReader = new StreamReader(File.OpenRead(RecordFilename));
 
             while (!recordToPlayReader.EndOfStream)

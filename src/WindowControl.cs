@@ -50,8 +50,12 @@ namespace LMTxxx_WaveformUIP.Control
                 // To set the Window Owner
                 if ((null != currentApp.Windows) && (0 < currentApp.Windows.Count))
                 {
-                    // Owner becomes null when the first application window is not a WindowControl.
-                    Owner = currentApp.Windows[0] as WindowControl;
+                    // The first application window owns this one, unless it is this window itself.
+                    Window ownerWindow = currentApp.Windows[0];
+                    if (this != ownerWindow)
+                    {
+                        Owner = ownerWindow;
+                    }
                 }
                 else
                 {

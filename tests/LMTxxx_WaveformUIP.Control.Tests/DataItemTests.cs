@@ -18,7 +18,7 @@ namespace LMTxxx_WaveformUIP.Control.Tests
             VariableDefinition definition = new VariableDefinition { Name = "Gain", DataType = "Float", DisplayFormat = "0.00" };
             DataItem item = new DataItem(definition, new DeviceModel(logger), null, logger, OperationMode.Online);
             item.UserValueChanged += (sender, e) => _Raised.Add("UserValueChanged");
-            item.DeviceValueChanged += (sender, e) => _Raised.Add("DeviceValueChanged");
+            item.DeviceValueChanged += (sender, e) => _Raised.Add("DeviceValueChanged " + item.DeviceValue);
             item.ReadCompleted += (sender, e) => _Raised.Add("ReadCompleted");
             return item;
         }
@@ -53,7 +53,7 @@ namespace LMTxxx_WaveformUIP.Control.Tests
 
             Assert.Equal("3.00", item.DeviceValue);
             Assert.Equal("3.00", item.Value);
-            Assert.Equal(new[] { "DeviceValueChanged", "ReadCompleted" }, _Raised);
+            Assert.Equal(new[] { "DeviceValueChanged 3.00", "ReadCompleted" }, _Raised);
 
             item.Text = "1.5";
             item.SetDeviceValue(new ReadResult(4.25));

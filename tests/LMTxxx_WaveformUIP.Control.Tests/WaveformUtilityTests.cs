@@ -111,7 +111,7 @@ namespace LMTxxx_WaveformUIP.Control.Tests
         [Fact]
         public void SteppingMovesOneFrameForwardAndBack()
         {
-            RecordTwoFramesAndPlay();
+            string file = RecordTwoFramesAndPlay();
             _Utility.PlayRecordedWaveformCurve();
 
             Assert.True(_Utility.ForwardRecordedWaveformCurve());
@@ -121,6 +121,10 @@ namespace LMTxxx_WaveformUIP.Control.Tests
             Assert.True(_Utility.ReverseRecordedWaveformCurve());
             Assert.Equal(1, WaveformUtility.RecordNumberPlaying);
             AssertFrameShown(0, 1.5, 2.5, 0.5);
+
+            // Once another file plays, no reader holds the first one open.
+            _Utility.PlayRecorededWaveform(Path.GetTempFileName());
+            File.WriteAllText(file, string.Empty);
         }
     }
 }
