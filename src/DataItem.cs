@@ -133,7 +133,7 @@ namespace LMTxxx_WaveformUIP.Control
         {
             get
             {
-                return (Value);
+                return Value;
             }
             set
             {
@@ -197,7 +197,7 @@ namespace LMTxxx_WaveformUIP.Control
             SetFormatedValue(value);
  
             ValueComparer valueCompare = new ValueComparer(_Definition.DataType, _Log);
-            IsHot =  (0 != valueCompare.Comapre(_DeviceValue, Value)) ? true : false;
+            IsHot =  (0 != valueCompare.Comapre(_DeviceValue, Value));
 
             //Trigger an event to let subscribers know a new value has been set.
             OnUserValueChanged(this, new DataItemEventArgs(this));
@@ -354,7 +354,7 @@ namespace LMTxxx_WaveformUIP.Control
 
             //The property value to be changed is set to false  so it donot Get triggered while assigning
             _TextChangeNotify = false;
-            _UserValue    = (value);
+            _UserValue    = value;
             OnPropertyChanged("Value");
             OnPropertyChanged("Text");
             OnPropertyChanged("UserValue");

@@ -304,8 +304,8 @@ namespace LMTxxx_WaveformUIP.Control
             // To clear old value for next set       
             WaveformListData.Clear();
             // Snapshot of the live values; playback restores them when it ends.
-            _blankingDeviceValue = (Blanking);
-            _thresholdeviceValue = (ThresholdLine);
+            _blankingDeviceValue = Blanking;
+            _thresholdeviceValue = ThresholdLine;
             // To add signal point of 110 XDMS send to ui 
             for (int xloop = 0; xloop < 110; xloop++)
             {
@@ -316,7 +316,7 @@ namespace LMTxxx_WaveformUIP.Control
                 }
 
                 //To Load Y Value
-                double chrValueDtm = (WaveformSignalDtm[xloop] * 0.011765 + MinYAxis);
+                double chrValueDtm = WaveformSignalDtm[xloop] * 0.011765 + MinYAxis;
 
                 //To Set WF Offset as above
                 if (xloop == 0)
@@ -336,8 +336,8 @@ namespace LMTxxx_WaveformUIP.Control
                     continue;
                 }
                 WaveformLineData waveformLineData = new WaveformLineData();
-                waveformLineData.LineData = Convert.ToDouble(chrValueDtm);
-                waveformLineData.WaveformOffset = Convert.ToDouble(waveformOffset);
+                waveformLineData.LineData = chrValueDtm;
+                waveformLineData.WaveformOffset = waveformOffset;
 
                 WaveformListData.Add(waveformLineData);
              
@@ -365,7 +365,7 @@ namespace LMTxxx_WaveformUIP.Control
                     return;
                 }
 
-                double chrValueDtm = (WaveformSignalDtm[xloop] * 0.011765 + MinYAxis);
+                double chrValueDtm = WaveformSignalDtm[xloop] * 0.011765 + MinYAxis;
                 //To Set WF Offset as above
                 if (xloop == 0)
                 {
@@ -381,11 +381,9 @@ namespace LMTxxx_WaveformUIP.Control
                     continue;
                 }
                 // Local culture format; the CSV writer writes this time as it is.
-                string currenttime = System.DateTime.Now.ToString();
-                
-                recordWfData.DateTime = currenttime;
-                recordWfData.RecordedLineData = Convert.ToDouble(chrValueDtm);
-                recordWfData.RecordedWaveformOffset = Convert.ToDouble(waveformOffset);
+                recordWfData.DateTime = System.DateTime.Now.ToString();
+                recordWfData.RecordedLineData = chrValueDtm;
+                recordWfData.RecordedWaveformOffset = waveformOffset;
                 recordWfData.Blanking = Blanking;
                 recordWfData.ThresholdLine = ThresholdLine;
                 recordWfData.ZeroLine = ZeroLine;
@@ -405,7 +403,6 @@ namespace LMTxxx_WaveformUIP.Control
                 string secondLine = string.Empty;
                 recordWFLineNumber = 1;
 
-                RecordedWFDataCollection wfData = new RecordedWFDataCollection();
                 foreach (var signalData in RecordedWFCollection)
                 {
                     foreach (var singleSet in signalData.RecWfDatas)
@@ -439,14 +436,13 @@ namespace LMTxxx_WaveformUIP.Control
         public void PlayRecorededWaveform(string filename)
         {
             RecordFilename = filename;
-            var readfileName = filename;
              try
             {
                 if (null != recordToPlayReader)
                 {
                     recordToPlayReader.Dispose();
                 }
-                recordToPlayReader = new StreamReader(File.OpenRead(readfileName));
+                recordToPlayReader = new StreamReader(File.OpenRead(filename));
                 RecordCountforLabelNumber(filename);
             }
             catch (Exception ex)
