@@ -114,9 +114,9 @@ namespace LMTxxx_WaveformUIP.Control
         /// <summary>
         /// Detaching twice is harmless, since removing a handler that is not attached does nothing.
         /// </summary>
-        protected virtual void Dispose(bool disposable)
+        protected virtual void Dispose(bool disposing)
         {
-            if (disposable) // release managed resources
+            if (disposing) // release managed resources
             {
                 Loaded          -= WindowLoaded;               
                 KeyDown         -= WindowKeyDown;
