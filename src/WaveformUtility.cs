@@ -92,7 +92,7 @@ namespace LMTxxx_WaveformUIP.Control
         /// playback reaches the end of the file.
         /// </summary>
         private double _blankingDeviceValue;
-        private double _thresholdeviceValue;
+        private double _thresholdDeviceValue;
         private double _ThresholdLine;
         private double _ZeroLine;
         private string _WaveformSeriesTitle;
@@ -305,7 +305,7 @@ namespace LMTxxx_WaveformUIP.Control
             WaveformListData.Clear();
             // Snapshot of the live values; playback restores them when it ends.
             _blankingDeviceValue = Blanking;
-            _thresholdeviceValue = ThresholdLine;
+            _thresholdDeviceValue = ThresholdLine;
             // To add signal point of 110 XDMS send to ui 
             for (int xloop = 0; xloop < 110; xloop++)
             {
@@ -400,7 +400,7 @@ namespace LMTxxx_WaveformUIP.Control
             try
             {
                 StringBuilder strings = new StringBuilder();
-                string secondLine = string.Empty;
+                string frameLine = string.Empty;
                 recordWFLineNumber = 1;
 
                 foreach (var signalData in RecordedWFCollection)
@@ -412,24 +412,24 @@ namespace LMTxxx_WaveformUIP.Control
                         var dateTime = singleSet.DateTime;
                         var lineData = singleSet.RecordedLineData.ToString(CultureInfo.InvariantCulture);
                         var waveformOffset = singleSet.RecordedWaveformOffset.ToString(CultureInfo.InvariantCulture);
-                        var Blanking = singleSet.Blanking.ToString(CultureInfo.InvariantCulture);
-                        var Thresdhold = singleSet.ThresholdLine.ToString(CultureInfo.InvariantCulture);
+                        var blanking = singleSet.Blanking.ToString(CultureInfo.InvariantCulture);
+                        var threshold = singleSet.ThresholdLine.ToString(CultureInfo.InvariantCulture);
                         var zeroLine = singleSet.ZeroLine.ToString(CultureInfo.InvariantCulture);
-                        secondLine = secondLine + dateTime + "," + recordWFLineNumber.ToString() + "," + lineData + "," + waveformOffset + "," + Blanking + "," + Thresdhold + "," + zeroLine + ",";
+                        frameLine = frameLine + dateTime + "," + recordWFLineNumber.ToString() + "," + lineData + "," + waveformOffset + "," + blanking + "," + threshold + "," + zeroLine + ",";
                     }
-                    strings.Append(secondLine);
+                    strings.Append(frameLine);
                     strings.AppendLine();
                     // Frame number counts rows, so it matches the file line number that the
                     // forward and reverse stepping methods look for.
                     recordWFLineNumber++;
-                    secondLine = string.Empty;
+                    frameLine = string.Empty;
                 }
 
                 File.WriteAllText(fileName, strings.ToString());
             }
             catch (Exception ex)
             {
-                _Log.Error("WaveformControl:: SaveRecordedWfDataToCsv : " + ex.StackTrace);
+                _Log.Error("WaveformUtility :: RecordWfDataToCsvToPlayback : " + ex.StackTrace);
             }
         }
 
@@ -462,8 +462,8 @@ namespace LMTxxx_WaveformUIP.Control
 
                     if (!string.IsNullOrWhiteSpace(readingLine))
                     {
-                        var firstLinewords = readingLine.Split(',');
-                        recordedWFFrameCount = Convert.ToInt32(firstLinewords[1]);
+                        var lineWords = readingLine.Split(',');
+                        recordedWFFrameCount = Convert.ToInt32(lineWords[1]);
 
                     }
                 }
@@ -485,21 +485,21 @@ namespace LMTxxx_WaveformUIP.Control
 
                     if (!string.IsNullOrWhiteSpace(readingLine))
                     {
-                        var firstLinewords = readingLine.Split(',');
+                        var lineWords = readingLine.Split(',');
                         // Reads the 110 7-field groups of the line. Blanking, threshold and
                         // zero take the values of the last group read.
                         for (int i = 0; i < 770; i = i + 7)
                         {
                             WaveformLineData waveformLineData = new WaveformLineData();
-                            recordWFLineNumber = Convert.ToInt32(firstLinewords[i + 1]);
-                            waveformLineData.LineData = Convert.ToDouble(firstLinewords[i + 2], CultureInfo.InvariantCulture);
-                            waveformLineData.WaveformOffset = Convert.ToDouble(firstLinewords[i + 3], CultureInfo.InvariantCulture);
+                            recordWFLineNumber = Convert.ToInt32(lineWords[i + 1]);
+                            waveformLineData.LineData = Convert.ToDouble(lineWords[i + 2], CultureInfo.InvariantCulture);
+                            waveformLineData.WaveformOffset = Convert.ToDouble(lineWords[i + 3], CultureInfo.InvariantCulture);
 
                             WaveformListData.Add(waveformLineData);
 
-                            Blanking = Convert.ToDouble(firstLinewords[i + 4], CultureInfo.InvariantCulture);
-                            ThresholdLine = Convert.ToDouble(firstLinewords[i + 5], CultureInfo.InvariantCulture);
-                            ZeroLine = Convert.ToDouble(firstLinewords[i + 6], CultureInfo.InvariantCulture);
+                            Blanking = Convert.ToDouble(lineWords[i + 4], CultureInfo.InvariantCulture);
+                            ThresholdLine = Convert.ToDouble(lineWords[i + 5], CultureInfo.InvariantCulture);
+                            ZeroLine = Convert.ToDouble(lineWords[i + 6], CultureInfo.InvariantCulture);
 
 
                         }
@@ -509,7 +509,7 @@ namespace LMTxxx_WaveformUIP.Control
                 {
                     WaveformListData.Clear();
                     Blanking = this._blankingDeviceValue;
-                    ThresholdLine = this._thresholdeviceValue;
+                    ThresholdLine = this._thresholdDeviceValue;
                     ZeroLine = 0;
                     PlayingRecordWf = false;
                     issuePlayingRecordWf = false;
@@ -542,18 +542,18 @@ namespace LMTxxx_WaveformUIP.Control
 
                     if (!string.IsNullOrWhiteSpace(readingLine))
                     {
-                        var firstLinewords = readingLine.Split(',');
+                        var lineWords = readingLine.Split(',');
                         for (int i = 0; i < 770; i = i + 7)
                         {
                             WaveformLineData waveformLineData = new WaveformLineData();
-                            recordWFLineNumber = Convert.ToInt32(firstLinewords[i + 1]);
-                            waveformLineData.LineData = Convert.ToDouble(firstLinewords[i + 2], CultureInfo.InvariantCulture);
-                            waveformLineData.WaveformOffset = Convert.ToDouble(firstLinewords[i + 3], CultureInfo.InvariantCulture);
+                            recordWFLineNumber = Convert.ToInt32(lineWords[i + 1]);
+                            waveformLineData.LineData = Convert.ToDouble(lineWords[i + 2], CultureInfo.InvariantCulture);
+                            waveformLineData.WaveformOffset = Convert.ToDouble(lineWords[i + 3], CultureInfo.InvariantCulture);
                             WaveformListData.Add(waveformLineData);
 
-                            Blanking = Convert.ToDouble(firstLinewords[i + 4], CultureInfo.InvariantCulture);
-                            ThresholdLine = Convert.ToDouble(firstLinewords[i + 5], CultureInfo.InvariantCulture);
-                            ZeroLine = Convert.ToDouble(firstLinewords[i + 6], CultureInfo.InvariantCulture);
+                            Blanking = Convert.ToDouble(lineWords[i + 4], CultureInfo.InvariantCulture);
+                            ThresholdLine = Convert.ToDouble(lineWords[i + 5], CultureInfo.InvariantCulture);
+                            ZeroLine = Convert.ToDouble(lineWords[i + 6], CultureInfo.InvariantCulture);
 
                         }
                     }
@@ -583,18 +583,18 @@ namespace LMTxxx_WaveformUIP.Control
 
                     if (!string.IsNullOrWhiteSpace(readingLine))
                     {
-                        var firstLinewords = readingLine.Split(',');
+                        var lineWords = readingLine.Split(',');
                         for (int i = 0; i < 770; i = i + 7)
                         {
                             WaveformLineData waveformLineData = new WaveformLineData();
-                            recordWFLineNumber = Convert.ToInt32(firstLinewords[i + 1]);
-                            waveformLineData.LineData = Convert.ToDouble(firstLinewords[i + 2], CultureInfo.InvariantCulture);
-                            waveformLineData.WaveformOffset = Convert.ToDouble(firstLinewords[i + 3], CultureInfo.InvariantCulture);
+                            recordWFLineNumber = Convert.ToInt32(lineWords[i + 1]);
+                            waveformLineData.LineData = Convert.ToDouble(lineWords[i + 2], CultureInfo.InvariantCulture);
+                            waveformLineData.WaveformOffset = Convert.ToDouble(lineWords[i + 3], CultureInfo.InvariantCulture);
                             WaveformListData.Add(waveformLineData);
 
-                            Blanking= Convert.ToDouble(firstLinewords[i + 4], CultureInfo.InvariantCulture);
-                            ThresholdLine =Convert.ToDouble( firstLinewords[i + 5], CultureInfo.InvariantCulture);
-                            ZeroLine= Convert.ToDouble(firstLinewords[i + 6], CultureInfo.InvariantCulture);
+                            Blanking= Convert.ToDouble(lineWords[i + 4], CultureInfo.InvariantCulture);
+                            ThresholdLine =Convert.ToDouble( lineWords[i + 5], CultureInfo.InvariantCulture);
+                            ZeroLine= Convert.ToDouble(lineWords[i + 6], CultureInfo.InvariantCulture);
                         }
                     }
                     return true;
