@@ -438,11 +438,7 @@ namespace LMTxxx_WaveformUIP.Control
             RecordFilename = filename;
              try
             {
-                if (null != recordToPlayReader)
-                {
-                    recordToPlayReader.Dispose();
-                }
-                recordToPlayReader = new StreamReader(File.OpenRead(filename));
+                OpenRecordToPlayReader(filename);
                 RecordCountforLabelNumber(filename);
             }
             catch (Exception ex)
@@ -450,6 +446,23 @@ namespace LMTxxx_WaveformUIP.Control
                 _Log.Error("WaveformUtility :: PlayRecorededWaveform : " + ex.Message);
             }
 
+        }
+
+        //==========================================================================
+        // FUNCTION: OpenRecordToPlayReader
+        //-----------------------------------------------------------------
+        ///
+        /// <summary>
+        ///    Releases the earlier playback reader and opens the file for playback.
+        /// </summary>
+        //==========================================================================
+        private void OpenRecordToPlayReader(string file)
+        {
+            if (null != recordToPlayReader)
+            {
+                recordToPlayReader.Dispose();
+            }
+            recordToPlayReader = new StreamReader(File.OpenRead(file));
         }
 
         private void RecordCountforLabelNumber(string file)
@@ -526,11 +539,7 @@ namespace LMTxxx_WaveformUIP.Control
         {
             int arrayNo = 0;
             WaveformListData.Clear();
-            if (null != recordToPlayReader)
-            {
-                recordToPlayReader.Dispose();
-            }
-            recordToPlayReader = new StreamReader(File.OpenRead(RecordFilename));
+            OpenRecordToPlayReader(RecordFilename);
 
             while (!recordToPlayReader.EndOfStream)
             {
@@ -567,11 +576,7 @@ namespace LMTxxx_WaveformUIP.Control
         {
             int arrayNo = 0;
             WaveformListData.Clear();
-            if (null != recordToPlayReader)
-            {
-                recordToPlayReader.Dispose();
-            }
-            recordToPlayReader = new StreamReader(File.OpenRead(RecordFilename));
+            OpenRecordToPlayReader(RecordFilename);
 
             while (!recordToPlayReader.EndOfStream)
             {
